@@ -14,6 +14,7 @@ public class inventorynew : MonoBehaviour
 
     void Start()
     {
+        panel = GetComponent<Image>();
         int i = 0;
         foreach (Transform child in transform)
         {
@@ -26,6 +27,7 @@ public class inventorynew : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        setPanel();
     }
 
     /// <summary>

@@ -273,6 +273,14 @@ public class JobTests
     }
 
     [Fact]
+    public void IKeyShowsThenHidesTheBag()
+    {
+        Play();
+        Assert.Contains("bag shown", Run("key I"));
+        Assert.Contains("bag hidden", Run("key I"));
+    }
+
+    [Fact]
     public void AWrongCommandSaysWhatIsWrongAndTheGameGoesOn()
     {
         Play();
