@@ -46,14 +46,13 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
+        public float r, g, b;
 
-        public Color(float r, float g, float b, float a = 1)
+        public Color(float r, float g, float b)
         {
             this.r = r;
             this.g = g;
             this.b = b;
-            this.a = a;
         }
     }
 
@@ -71,8 +70,8 @@ namespace UnityEngine
 
     public class Gradient
     {
-        /// <summary>Keys in rising time order; white until set.</summary>
-        public GradientColorKey[] colorKeys = { new GradientColorKey(new Color(1, 1, 1), 0) };
+        /// <summary>Keys in rising time order.</summary>
+        public GradientColorKey[] colorKeys;
 
         /// <summary>Blends the two keys around time; before the first or after the last key, that key's colour.</summary>
         public Color Evaluate(float time)
@@ -84,7 +83,7 @@ namespace UnityEngine
                 {
                     float t = key.time == before.time ? 0 : (time - before.time) / (key.time - before.time);
                     Color a = before.color, b = key.color;
-                    return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+                    return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t);
                 }
                 before = key;
             }
