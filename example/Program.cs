@@ -120,17 +120,26 @@ public static class Host
 
     static void M21()
     {
-        Floor();
+        PlayerMovement player = Floor();
         Thing("Tomten").AddComponent<NpcInteract>().dialogues = Talk("Tomten", "God jul! Sista lektionen börjar nu.");
         Thing("Lars").AddComponent<NpcInteract>().dialogues = Talk("Lars", "Kom tillbaka efter lunch.");
-        Thing("Door", trigger: true).AddComponent<BackToPlan2>();
+        Back(player);
     }
 
     static void Matsalen()
     {
-        Floor();
+        PlayerMovement player = Floor();
         Thing("Food", "Heal");
-        Thing("Door", trigger: true).AddComponent<BackToPlan2>();
+        Back(player);
+    }
+
+    /// <summary>The door back to Plan2, which saves the clock and items.</summary>
+    static void Back(PlayerMovement player)
+    {
+        BackToPlan2 back = Thing("Door", trigger: true).AddComponent<BackToPlan2>();
+        back.playerStorage = store;
+        back.inventory = player.inventory;
+        back.clock = player.clock;
     }
 
     static void Death()

@@ -136,8 +136,10 @@ public class JobTests
         VectorValue store = Host.store;
         Assert.Equal(("M21", 0f, 4f), (Scene, At("Player").x, At("Player").y));
         Assert.Equal((before.x + 0.7f, before.y, health, true, day), (store.initialValue.x, store.initialValue.y, store.health, store.pen, store.day));
+        Run("wait 5");
+        day = Find<ClockUI>("Clock").day;
         Run("touch Door");
-        Assert.Equal(("Plan2", before.x + 0.7f, before.y), (Scene, At("Player").x, At("Player").y));
+        Assert.Equal(("Plan2", before.x + 0.7f, before.y, day), (Scene, At("Player").x, At("Player").y, Find<ClockUI>("Clock").day));
         Assert.True(Player.inventory.hasObject(0));
         before = At("Player");
         Run("touch DoorMatsalen");
