@@ -263,19 +263,22 @@ public class PlayerMovement : MonoBehaviour
                 FindObjectOfType<DialogueManager>().StartDialogue(dialogues);
             }
             else if(milestone == 1) {
-                // StartDialogue does not touch dialogueText, so this line stays on screen until
-                // the next sentence is displayed.
+                // A sentence still typing is stopped first, and StartDialogue does not touch
+                // dialogueText, so this line stays on screen until the next sentence is displayed.
+                FindObjectOfType<DialogueManager>().StopAllCoroutines();
                 dialogueText.text = "SPRING INTE I KORRIDOREN!! Gå till matsalen innan energin tar slut";
                 FindObjectOfType<DialogueManager>().StartDialogue(dialogues);
             }
             else if(milestone == 2) {
+                FindObjectOfType<DialogueManager>().StopAllCoroutines();
                 dialogueText.text = "SPRING INTE I KORRIDOREN!! Gå till M21 innan 13.00 för din sista lektion";
                 FindObjectOfType<DialogueManager>().StartDialogue(dialogues);
             }
             
-            // Speed drops to 1, and 7 seconds later SpeedReset restores 5 and advances the
-            // dialogue.
+            // Speed drops to 1, and 7 seconds after the latest contact SpeedReset restores 5 and
+            // advances the dialogue.
             moveSpeed = 1;
+            CancelInvoke("SpeedReset");
             Invoke("SpeedReset", 7);
         }
         

@@ -80,6 +80,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.time + time));
 
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+
         /// <summary>Runs the routine to its first yield at once; each yield waits one frame.</summary>
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
