@@ -16,15 +16,15 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         float current;
-        public float minValue, maxValue = 1;
+        public float maxValue = 1;
 
-        /// <summary>Kept within minValue..maxValue.</summary>
+        /// <summary>Kept within 0..maxValue.</summary>
         public float value
         {
             get => current;
-            set => current = Math.Clamp(value, minValue, maxValue);
+            set => current = Math.Clamp(value, 0, maxValue);
         }
 
-        public float normalizedValue => maxValue == minValue ? 0 : (current - minValue) / (maxValue - minValue);
+        public float normalizedValue => maxValue == 0 ? 0 : current / maxValue;
     }
 }
