@@ -50,7 +50,7 @@ public class DialogueManager : MonoBehaviour
     IEnumerator TypeSentance(string sentence)
     {
         dialogueText.text = "";
-        foreach (char letter in sentence.ToCharArray())
+        foreach (char letter in sentence)
         {
             dialogueText.text += letter;
             // Types one character per rendered frame.

@@ -15,8 +15,7 @@ public class LoadSceneToMatsal : MonoBehaviour
         {
             // The player state is saved before loading because this scene's objects go away.
             // Scenes that read initialValue place the player 0.7 units above the touch point.
-            Vector3 nextVector = new Vector3(0.0f, 0.7f, 0.0f);
-            playerStorage.initialValue = (Vector2) (playerm.transform.position + nextVector);
+            playerStorage.initialValue = playerm.transform.position + new Vector3(0.0f, 0.7f, 0.0f);
             playerStorage.health = playerm.getHealth();
             playerStorage.pen = inventory.hasObject(0);
             playerStorage.laptop = inventory.hasObject(1);

@@ -51,7 +51,7 @@ public class PlayerMovement : MonoBehaviour
             
         }
         else if (SceneManager.GetActiveScene().name == "Matsalen") {
-            this.transform.position = new Vector3((float) -16.44, (float) 0.86, 0);
+            this.transform.position = new Vector3(-16.44f, 0.86f, 0);
         }
         else {
             transform.position = position.initialValue;
