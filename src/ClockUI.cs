@@ -44,21 +44,21 @@ public class ClockUI : MonoBehaviour {
         // day keeps growing past 1. Every readout below takes % 1f, so the clock wraps at
         // midnight.
         day = day + Time.deltaTime / REAL_SECONDS_PER_INGAME_DAY;
-        float i = day % 1f;
+        float dayNormalized = day % 1f;
 
         // hour hand should rotate all the way once per day
         float hourHandRotationDegreesPerDay = 360f;
-        clockHourHandTransform.eulerAngles = new Vector3(0, 0, -i * hourHandRotationDegreesPerDay);
+        clockHourHandTransform.eulerAngles = new Vector3(0, 0, -dayNormalized * hourHandRotationDegreesPerDay);
 
         // minute hand should rotate 24 times per day
         float minuteHandRotationInDays = 24f;
-        // For example, at i = 0.5 (noon) the hour hand is at -180° and the minute hand at -4320°.
-        // That is twelve whole turns, so the minute hand points straight up.
-        clockMinuteHandTransform.eulerAngles = new Vector3(0, 0, -i * hourHandRotationDegreesPerDay * minuteHandRotationInDays);
+        // For example, at dayNormalized = 0.5 (noon) the hour hand is at -180° and the minute hand
+        // at -4320°. That is twelve whole turns, so the minute hand points straight up.
+        clockMinuteHandTransform.eulerAngles = new Vector3(0, 0, -dayNormalized * hourHandRotationDegreesPerDay * minuteHandRotationInDays);
         
         // sets the readout text to display the time, in 24hr
-        string hoursStr = Mathf.Floor(i*24f).ToString("00");
-        string minutesStr = (Mathf.Floor((i*24f) % 1f * 60f)).ToString("00");
+        string hoursStr = Mathf.Floor(dayNormalized*24f).ToString("00");
+        string minutesStr = (Mathf.Floor((dayNormalized*24f) % 1f * 60f)).ToString("00");
         timeText.text = hoursStr + ":" + minutesStr;
         
         // At milestone 1, damage is a quarter of current health using integer division (37 gives

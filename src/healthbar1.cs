@@ -7,7 +7,7 @@ public class healthbar1 : MonoBehaviour
     public Gradient gradient;
 
     public Image fill;
-    private int H;
+    private int currentHealth;
 
 
 
@@ -25,7 +25,7 @@ public class healthbar1 : MonoBehaviour
 
     public void SetHealth (int health) {
         slider.value = health;
-        H = health;
+        currentHealth = health;
 
         // normalizedValue maps health onto 0..1 for the gradient; for example, 25 of 100 gives
         // 0.25.
@@ -33,7 +33,7 @@ public class healthbar1 : MonoBehaviour
     }
 
     public int GetHealth() {
-        return H;
+        return currentHealth;
     }
 
 }
