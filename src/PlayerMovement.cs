@@ -251,7 +251,7 @@ public class PlayerMovement : MonoBehaviour
         
         if (collision.gameObject.tag == "Heal") {
             // Refills health to exactly 100; for example, 37 receives 63.
-            GiveHealth(100-currentHealth);
+            GiveHealth(maxHealth-currentHealth);
             Destroy(collision.gameObject);
         }
     }
